@@ -1,0 +1,32 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Input;
+using System.Windows.Media.Animation;
+
+namespace SilverlightCalculator
+{
+    public partial class DigitControl : UserControl
+    {
+        public DigitControl()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Starting one storyboard and stopping the other keeps both from animating the same
+        /// background color together.
+        /// </summary>
+        private void bdr7_MouseEnter(object sender, MouseEventArgs e)
+        {
+            this.isSelectedTrue_activated.Begin();
+            this.isSelectedTrue_deactivated.Stop();
+        }
+
+        private void bdr7_MouseLeave(object sender, MouseEventArgs e)
+        {
+            this.isSelectedTrue_deactivated.Begin();
+            this.isSelectedTrue_activated.Stop();
+        }
+    }
+}
