@@ -151,6 +151,7 @@ namespace SilverlightCalculator
                         if (currentNumber != 0)
                         { 
                             currentNumber = firstNumber / currentNumber;
+                            OnValueChanged();
                         }
                         else
                         {
@@ -160,9 +161,9 @@ namespace SilverlightCalculator
                     default:
                         throw new NotSupportedException(string.Format("Unsupported operation: {0}", Enum.GetName(typeof(CalculatorOperation), currentOperation)));
                 }
-                // Skipping the refresh after a zero divisor keeps the error message on screen
-                // instead of overwriting it with 0.
-                if (currentOperation != CalculatorOperation.Divide || currentNumber != 0) OnValueChanged();
+                // A division refreshes the screen itself, and only for a divisor that is not zero,
+                // so a zero divisor keeps the error message on screen while a 0 result still shows.
+                if (currentOperation != CalculatorOperation.Divide) OnValueChanged();
                 currentOperation = CalculatorOperation.None;
                 // Marks the shown value as a result, so the next digit starts a fresh number.
                 isCalculationDone = true;

@@ -1,5 +1,6 @@
 // The start: a short example that plays the Silverlight plug-in's part. It loads App, starts it,
-// raises Loaded, then clicks the key whose label is each argument and prints the display.
+// raises Loaded, then clicks the key whose label is each argument and prints the display and the
+// key's hover colours.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,8 +24,13 @@ namespace SilverlightHost
                     Console.WriteLine(label + ": no key has this label");
                     continue;
                 }
+                // As a mouse does, it enters the key, clicks its label and leaves it again.
+                Border face = Face(app, key);
+                PlugIn.MouseEnter(face);
+                string hovered = face.Background.Color;
                 PlugIn.Click(key);
-                Console.WriteLine(label + "    " + Display(app));
+                PlugIn.MouseLeave(face);
+                Console.WriteLine(label + "    " + Display(app) + "    key " + hovered + " under the mouse, " + face.Background.Color + " after");
             }
         }
 
@@ -49,6 +55,14 @@ namespace SilverlightHost
         public static TextBlock Key(App app, string label)
         {
             return Keys(app).FirstOrDefault(key => key.Text == label);
+        }
+
+        /// <summary>
+        /// The key's Border around its label: DigitControl hooks the hover to it, not to the label.
+        /// </summary>
+        public static Border Face(App app, TextBlock key)
+        {
+            return PlugIn.Descendants(app.RootVisual).OfType<Border>().First(border => border.Child == key);
         }
 
         public static string Display(App app)
