@@ -92,17 +92,17 @@ namespace SilverlightCalculator
                 //First digit entered after pressing an operation
                 isOperationButtonPressed = false;
                 isCalculationDone = false;
-                isFloatButtonPressed = false;
                 isEnteringSecondNumber = true;
                 firstNumber = new NumberProject.Number(currentNumber);
-                currentNumber = new NumberProject.Number(digit);
+                currentNumber = NumberProject.Number.AppendLastDigit(new NumberProject.Number(0), digit, isFloatButtonPressed);
+                isFloatButtonPressed = false;
             }
             else if ((currentNumber == 0 && currentNumber.DigitsCount == 1 && !isFloatButtonPressed) || isCalculationDone)
             {
                 isCalculationDone = false;
                 //First digit entered after clearing (not floating point)
+                currentNumber = NumberProject.Number.AppendLastDigit(new NumberProject.Number(0), digit, isFloatButtonPressed);
                 isFloatButtonPressed = false;
-                currentNumber = new NumberProject.Number(digit);
             }
             else if (isFloatButtonPressed)
             {

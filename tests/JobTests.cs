@@ -42,6 +42,8 @@ namespace SilverlightCalculator.Tests
             Assert.Equal("18", this.Press("2 ="));
             Assert.Equal("7", this.Press("C 7 + ="));
             Assert.Equal("5", this.Press("C 7 – 2 ="));
+            Assert.Equal("5.5", this.Press("C 5 + . 5 ="));
+            Assert.Equal("1.5", this.Press(". 5 + 1 ="));
         }
 
         [Fact]
