@@ -17,13 +17,13 @@ namespace SilverlightCalculator
         /// Starting one storyboard and stopping the other keeps both from animating the same
         /// background color together.
         /// </summary>
-        private void bdr7_MouseEnter(object sender, MouseEventArgs e)
+        private void bdrDigit_MouseEnter(object sender, MouseEventArgs e)
         {
             this.isSelectedTrue_activated.Begin();
             this.isSelectedTrue_deactivated.Stop();
         }
 
-        private void bdr7_MouseLeave(object sender, MouseEventArgs e)
+        private void bdrDigit_MouseLeave(object sender, MouseEventArgs e)
         {
             this.isSelectedTrue_deactivated.Begin();
             this.isSelectedTrue_activated.Stop();
