@@ -19,14 +19,14 @@ namespace SilverlightCalculator
         /// </summary>
         private void bdrDigit_MouseEnter(object sender, MouseEventArgs e)
         {
-            this.isSelectedTrue_activated.Begin();
-            this.isSelectedTrue_deactivated.Stop();
+            this.hoverActivated.Begin();
+            this.hoverDeactivated.Stop();
         }
 
         private void bdrDigit_MouseLeave(object sender, MouseEventArgs e)
         {
-            this.isSelectedTrue_deactivated.Begin();
-            this.isSelectedTrue_activated.Stop();
+            this.hoverDeactivated.Begin();
+            this.hoverActivated.Stop();
         }
     }
 }
