@@ -51,7 +51,7 @@ namespace SilverlightCalculator
         {
             this.Focus(); //Give the page focus
             TextBlock senderTextBlock = sender as TextBlock;
-            // Operator tags hold boxed CalculatorOperation values from Enum.Parse, so this type
+            // Operator tags hold boxed CalculatorOperation values, so this type
             // test passes only for the four operator buttons.
             if (senderTextBlock != null && senderTextBlock.Tag is CalculatorOperation)
             {
@@ -239,16 +239,16 @@ namespace SilverlightCalculator
             btnMinus.txtDigit.Text = "–";
             // The tag holds the enum value itself, which OperationButton_Click checks with a type
             // test.
-            btnMinus.txtDigit.Tag = Enum.Parse(typeof(CalculatorOperation), "Subtract", false);
+            btnMinus.txtDigit.Tag = CalculatorOperation.Subtract;
             btnMinus.txtDigit.MouseLeftButtonDown += new MouseButtonEventHandler(OperationButton_Click);
             btnPlus.txtDigit.Text = "+";
-            btnPlus.txtDigit.Tag = Enum.Parse(typeof(CalculatorOperation), "Add", false);
+            btnPlus.txtDigit.Tag = CalculatorOperation.Add;
             btnPlus.txtDigit.MouseLeftButtonDown += new MouseButtonEventHandler(OperationButton_Click);
             btnMultiply.txtDigit.Text = "x";
-            btnMultiply.txtDigit.Tag = Enum.Parse(typeof(CalculatorOperation), "Multiply", false);
+            btnMultiply.txtDigit.Tag = CalculatorOperation.Multiply;
             btnMultiply.txtDigit.MouseLeftButtonDown += new MouseButtonEventHandler(OperationButton_Click);
             btnDivide.txtDigit.Text = "÷";
-            btnDivide.txtDigit.Tag = Enum.Parse(typeof(CalculatorOperation), "Divide", false);
+            btnDivide.txtDigit.Tag = CalculatorOperation.Divide;
             btnDivide.txtDigit.MouseLeftButtonDown += new MouseButtonEventHandler(OperationButton_Click);
 
             btnNegate.txtDigit.Text = "±";
